@@ -40,8 +40,7 @@ namespace TALDAREN.Framework.Variable
         {
             min *= zoom;
             max *= zoom;
-            max = Math.Max(min, max);
-            min = Math.Min(min, max);
+            (max, min) = (Math.Max(min, max), Math.Min(min, max));
             return value <= max && value >= min;
         }
 
@@ -50,8 +49,7 @@ namespace TALDAREN.Framework.Variable
         {
             min *= zoom;
             max *= zoom;
-            max = Math.Max(min, max);
-            min = Math.Min(min, max);
+            (max, min) = (Math.Max(min, max), Math.Min(min, max));
             return value <= max && value >= min;
         }
 
