@@ -22,8 +22,8 @@ namespace TALDAREN.Framework.Variable.Protocol
         /// </summary>
         public bool Increase(string strLength, BatchAddConfig config, DesignerUIElement item, bool reverse)
         {
-            var fromBase = int.Parse(config.format ?? "10");
-            var step = int.Parse(config.step == Constants.StrLength ? strLength : config.step ?? "1");
+            var fromBase = int.Parse(config.format!);
+            var step = int.Parse(config.step == Constants.StrLength ? strLength : config.step!);
             var value = Convert.ToInt64(item.valueRule.defaultValue, fromBase) + (reverse ? -step : step);
             var minValue = item.valueRule.minValue ?? 0;
             var carry = false;
