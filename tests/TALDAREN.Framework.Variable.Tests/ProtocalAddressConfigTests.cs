@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using System.IO;
 using System.Linq;
 using TALDAREN.Framework.Variable.Protocol;
@@ -10,9 +11,22 @@ namespace TALDAREN.Framework.Variable.Tests
     {
         private const string Bool = "二进制变量";
         private const string Int16 = "有符号16位整型";
+        private const string Int32 = "有符号32位整型";
 
         private static ProtocalAddressConfig Load() =>
             JsonConvert.DeserializeObject<ProtocalAddressConfig>(File.ReadAllText("protocol.json"))!;
+
+        // 32位整型：区域只允许 D、M，且区域在批量进位链的中间
+        private static ProtocalAddressConfig LoadWithInt32Item()
+        {
+            var config = Load();
+            config.designer.Insert(0, JObject.Parse("""
+                { "model": [], "dataType": [ "有符号32位整型" ], "Area": [], "Address": [], "Bit": [],
+                  "Area_Advanced": { "selectValues": [ "D", "M" ] }, "displayAddress": "{Area}{Address}.{Bit}",
+                  "BatchAddConfig": { "Address": { "Area": { "Bit": {} } } } }
+                """));
+            return config;
+        }
 
         [Fact]
         public void GenerateSplitsAnAddressIntoFields()
@@ -24,6 +38,8 @@ namespace TALDAREN.Framework.Variable.Tests
             Assert.Equal("D100.3", elements.GetDisplayAddress(Bool));
             Assert.True(elements.Validate(out var error));
             Assert.Null(error);
+            // Area_Advanced 的选项覆盖而不是追加到元素的选项
+            Assert.NotEqual("X1.0", LoadWithInt32Item().Generate("", Int32, "X1.0", null).GetDisplayAddress(Int32));
         }
 
         [Fact]
@@ -85,6 +101,8 @@ namespace TALDAREN.Framework.Variable.Tests
             var config = Load();
             Assert.Equal(new[] { "D100.15", "D101.0", "D101.1" }, config.GenerateAddresses("", Bool, "D100.14", null, 3));
             Assert.Equal(new[] { "D99.15", "D99.14" }, config.GenerateAddresses("", Bool, "D100.0", null, 2, true));
+            // 选项字段只在进位时前进，且不把进位传给更高位
+            Assert.Equal(new[] { "D100.15", "M100.0", "M100.1" }, LoadWithInt32Item().GenerateAddresses("", Int32, "D100.14", null, 3));
         }
 
         [Fact]

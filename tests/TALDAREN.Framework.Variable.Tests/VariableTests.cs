@@ -48,6 +48,7 @@ namespace TALDAREN.Framework.Variable.Tests
             Assert.Equal((short)0, VariableDataTypeHelpers.GetDefaultValue(VariableDataType.Int16));
             Assert.Equal((ulong)0, VariableDataTypeHelpers.GetDefaultValue(VariableDataType.Timer));
             Assert.Null(VariableDataTypeHelpers.GetDefaultValue(VariableDataType.String));
+            Assert.Equal(false, VariableDataTypeHelpers.GetDefaultValue(VariableDataType.Bool));
         }
 
         [Fact]
@@ -81,6 +82,10 @@ namespace TALDAREN.Framework.Variable.Tests
             Assert.Equal(12m, VarValueConverter.ToValue("12", VariableDataType.Int16));
             Assert.Equal("20261211", VarValueConverter.ToSiotValue("", new DateTime(2026, 12, 11), VariableDataType.Date));
             Assert.Equal("1", VarValueConverter.ToSiotValue("true", "true", VariableDataType.Bool));
+            // UTC 通讯值读回后再写出，不随本地时区偏移
+            var utc = (DateTime)VarValueConverter.ToValue("20261211T080000Z", VariableDataType.DateTime)!;
+            Assert.Equal(DateTimeKind.Utc, utc.Kind);
+            Assert.Equal("20261211T080000Z", VarValueConverter.ToSiotValue("", utc, VariableDataType.DateTime));
             Assert.Equal((short)12, VarValueConverter.ToValueCLR("12.00", VariableDataType.Int16, true));
             Assert.Equal(5m, VarValueConverter.FitValueToDataType(5, VariableDataType.Int32));
             Assert.Equal("5", VarValueConverter.FitValueToDataType(5, VariableDataType.Text8));

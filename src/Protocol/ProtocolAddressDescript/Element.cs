@@ -29,6 +29,7 @@ namespace TALDAREN.Framework.Variable.Protocol
         /// <summary>
         /// 选项的Key
         /// </summary>
+        [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
         public List<string>? selectValues { get; set; }
         /// <summary>
         /// 选项，无选项时为null

@@ -51,7 +51,7 @@ namespace TALDAREN.Framework.Variable.Protocol
                         {
                             break;
                         }
-                        if (item.IsSelect)
+                        if (item.IsSelect && (increased || j == 0))
                         {
                             var selectValues = item.selectValues;
                             if (matchItem.TryGetValue(item.key, out JToken value) && value.Type == JTokenType.Array && value.Any())
@@ -59,6 +59,7 @@ namespace TALDAREN.Framework.Variable.Protocol
                                 selectValues = selectValues.Where(e => value.Children().Contains((JToken)e.Key)).ToList();
                             }
                             int newIndex = selectValues.IndexOf(item.selectValue) + increasePloarity;
+                            increased = false;
                             if (!reverse && newIndex > selectValues.Count - 1)
                             {
                                 newIndex = 0;

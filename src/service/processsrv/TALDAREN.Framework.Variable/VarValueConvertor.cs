@@ -563,7 +563,7 @@ namespace TALDAREN.Framework.Variable
                 case VariableDataType.DateTime:
                     try
                     {
-                        return DateTime.ParseExact(value, "yyyyMMddTHHmmssZ", null);
+                        return DateTime.ParseExact(value, "yyyyMMddTHHmmssZ", null, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal);
                     }
                     catch (Exception)//LastUpdate 的解析并不符合解析规则
                     {

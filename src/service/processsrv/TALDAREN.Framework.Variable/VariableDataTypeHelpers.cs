@@ -15,7 +15,7 @@ namespace TALDAREN.Framework.Variable
             switch (dataType)
             {
                 case VariableDataType.Bool:
-                    return true;
+                    return false;
                 case VariableDataType.SByte:
                     return (sbyte)0;
                 case VariableDataType.Byte:
