@@ -30,8 +30,8 @@ namespace TALDAREN.Framework.Variable
 
         private static VarValueCheckResult DateTimeCheck(string value)
         {
-            if (DateTime.TryParse(value, out var value1))
-                return new VarValueCheckResult(true, value1, null, null);
+            if (DateTime.TryParse(value, out var dateTime))
+                return new VarValueCheckResult(true, dateTime, null, null);
             return new VarValueCheckResult(false, default(DateTime), null, null);
         }
 
@@ -113,7 +113,7 @@ namespace TALDAREN.Framework.Variable
         /// <returns></returns>
         public static VarValueCheckResult Check(string value, VariableDataType type, double? zoom)
         {
-            double zoom1 = zoom == null ? 1.0d : zoom.Value;
+            double zoomValue = zoom ?? 1.0d;
             switch (type)
             {
                 case VariableDataType.Bool:
@@ -137,8 +137,8 @@ namespace TALDAREN.Framework.Variable
                         decimal max = sbyte.MaxValue;
                         decimal min = sbyte.MinValue;
                         return new VarValueCheckResult(
-                            decimal.TryParse(value, out var result1) && CheckRange(result1, (decimal)zoom1, ref max, ref min),
-                            result1,
+                            decimal.TryParse(value, out var number) && CheckRange(number, (decimal)zoomValue, ref max, ref min),
+                            number,
                             max,
                             min);
                     }
@@ -147,8 +147,8 @@ namespace TALDAREN.Framework.Variable
                         decimal max = byte.MaxValue;
                         decimal min = byte.MinValue;
                         return new VarValueCheckResult(
-                            decimal.TryParse(value, out var result2) && CheckRange(result2, (decimal)zoom1, ref max, ref min),
-                            result2,
+                            decimal.TryParse(value, out var number) && CheckRange(number, (decimal)zoomValue, ref max, ref min),
+                            number,
                             max,
                             min);
                     }
@@ -157,8 +157,8 @@ namespace TALDAREN.Framework.Variable
                         decimal max = short.MaxValue;
                         decimal min = short.MinValue;
                         return new VarValueCheckResult(
-                            decimal.TryParse(value, out var result3) && CheckRange(result3, (decimal)zoom1, ref max, ref min),
-                            result3,
+                            decimal.TryParse(value, out var number) && CheckRange(number, (decimal)zoomValue, ref max, ref min),
+                            number,
                             max,
                             min);
                     }
@@ -167,8 +167,8 @@ namespace TALDAREN.Framework.Variable
                         decimal max = ushort.MaxValue;
                         decimal min = ushort.MinValue;
                         return new VarValueCheckResult(
-                            decimal.TryParse(value, out var result4) && CheckRange(result4, (decimal)zoom1, ref max, ref min),
-                            result4,
+                            decimal.TryParse(value, out var number) && CheckRange(number, (decimal)zoomValue, ref max, ref min),
+                            number,
                             max,
                             min);
                     }
@@ -177,8 +177,8 @@ namespace TALDAREN.Framework.Variable
                         decimal max = int.MaxValue;
                         decimal min = int.MinValue;
                         return new VarValueCheckResult(
-                            decimal.TryParse(value, out var result5) && CheckRange(result5, (decimal)zoom1, ref max, ref min),
-                            result5,
+                            decimal.TryParse(value, out var number) && CheckRange(number, (decimal)zoomValue, ref max, ref min),
+                            number,
                             max,
                             min);
                     }
@@ -188,8 +188,8 @@ namespace TALDAREN.Framework.Variable
                         decimal max = uint.MaxValue;
                         decimal min = uint.MinValue;
                         return new VarValueCheckResult(
-                            decimal.TryParse(value, out var result6) && CheckRange(result6, (decimal)zoom1, ref max, ref min),
-                            result6,
+                            decimal.TryParse(value, out var number) && CheckRange(number, (decimal)zoomValue, ref max, ref min),
+                            number,
                             max,
                             min);
                     }
@@ -198,8 +198,8 @@ namespace TALDAREN.Framework.Variable
                         decimal max = long.MaxValue;
                         decimal min = long.MinValue;
                         return new VarValueCheckResult(
-                            decimal.TryParse(value, out var result7) && CheckRange(result7, (decimal)zoom1, ref max, ref min),
-                            result7,
+                            decimal.TryParse(value, out var number) && CheckRange(number, (decimal)zoomValue, ref max, ref min),
+                            number,
                             max,
                             min);
                     }
@@ -208,8 +208,8 @@ namespace TALDAREN.Framework.Variable
                         decimal max = ulong.MaxValue;
                         decimal min = ulong.MinValue;
                         return new VarValueCheckResult(
-                            decimal.TryParse(value, out var result8) && CheckRange(result8, (decimal)zoom1, ref max, ref min),
-                            result8,
+                            decimal.TryParse(value, out var number) && CheckRange(number, (decimal)zoomValue, ref max, ref min),
+                            number,
                             max,
                             min);
                     }
@@ -218,8 +218,8 @@ namespace TALDAREN.Framework.Variable
                         double max = float.MaxValue;
                         double min = float.MinValue;
                         return new VarValueCheckResult(
-                            double.TryParse(value, out var result9) && CheckRange(result9, zoom1, ref max, ref min),
-                            result9,
+                            double.TryParse(value, out var number) && CheckRange(number, zoomValue, ref max, ref min),
+                            number,
                             max,
                             min);
                     }
@@ -228,8 +228,8 @@ namespace TALDAREN.Framework.Variable
                         double max = double.MaxValue;
                         double min = double.MinValue;
                         return new VarValueCheckResult(
-                            double.TryParse(value, out var result10) && CheckRange(result10, zoom1, ref max, ref min),
-                            result10,
+                            double.TryParse(value, out var number) && CheckRange(number, zoomValue, ref max, ref min),
+                            number,
                             max,
                             min);
                     }
@@ -248,7 +248,7 @@ namespace TALDAREN.Framework.Variable
                 case VariableDataType.Text16:
                     return new VarValueCheckResult(true, value, null, null);
             }
-            return new VarValueCheckResult(true, value, null, null); ;
+            return new VarValueCheckResult(true, value, null, null);
         }
 
 
@@ -294,11 +294,11 @@ namespace TALDAREN.Framework.Variable
             try
             {
                 // 类型转换
-                if (value is T tnew)
+                if (value is T)
                 {
                     return value;
                 }
-                else if (value is IConvertible @double)
+                else if (value is IConvertible)
                 {
                     return Convert.ChangeType(value, typeof(T));
                 }
@@ -347,8 +347,7 @@ namespace TALDAREN.Framework.Variable
                 case VariableDataType.Bool:
                     if (value is bool)
                     {
-                        var result = (bool)value;
-                        return result;
+                        return value;
                     }
                     else
                     {
@@ -378,102 +377,89 @@ namespace TALDAREN.Framework.Variable
                 case VariableDataType.SByte:
                     if (value is sbyte)
                     {
-                        var result = (sbyte)value;
-                        return result;
+                        return value;
                     }
                     return sbyte.Parse(valueString);
                 case VariableDataType.Byte:
                     if (value is byte)
                     {
-                        var result = (byte)value;
-                        return result;
+                        return value;
                     }
                     return byte.Parse(valueString);
                 case VariableDataType.Int16:
                     if (value is short)
                     {
-                        var result = (short)value;
-                        return result;
+                        return value;
                     }
                     return short.Parse(valueString);
                 case VariableDataType.UInt16:
                     if (value is ushort)
                     {
-                        var result = (ushort)value;
-                        return result;
+                        return value;
                     }
                     return ushort.Parse(valueString);
                 case VariableDataType.Int32:
                     if (value is int)
                     {
-                        var result = (int)value;
-                        return result;
+                        return value;
                     }
                     return int.Parse(valueString);
                 case VariableDataType.Int64:
                 case VariableDataType.Timer:
                     if (value is long)
                     {
-                        var result = (long)value;
-                        return result;
+                        return value;
                     }
                     return long.Parse(valueString);
                 case VariableDataType.UInt32:
                     if (value is uint)
                     {
-                        var result = (uint)value;
-                        return result;
+                        return value;
                     }
                     return uint.Parse(valueString);
                 case VariableDataType.UInt64:
                     if (value is ulong)
                     {
-                        var result = (ulong)value;
-                        return result;
+                        return value;
                     }
                     return ulong.Parse(valueString);
                 case VariableDataType.Float:
                     if (value is float)
                     {
-                        var result = (float)value;
-                        return result;
+                        return value;
                     }
-                    var @float = float.Parse(valueString);
-                    if (float.IsNaN(@float) || float.IsInfinity(@float)
-                        || float.IsNegativeInfinity(@float) || float.IsPositiveInfinity(@float))
+                    var floatValue = float.Parse(valueString);
+                    if (float.IsNaN(floatValue) || float.IsInfinity(floatValue)
+                        || float.IsNegativeInfinity(floatValue) || float.IsPositiveInfinity(floatValue))
                         throw new FormatException("Nan or inf is not invalid");
-                    return @float;
+                    return floatValue;
                 case VariableDataType.Double:
                     if (value is double)
                     {
-                        var result = (double)value;
-                        return result;
+                        return value;
                     }
-                    var @double = double.Parse(valueString);
-                    if (double.IsNaN(@double) || double.IsInfinity(@double)
-                        || double.IsNegativeInfinity(@double) || double.IsPositiveInfinity(@double))
+                    var doubleValue = double.Parse(valueString);
+                    if (double.IsNaN(doubleValue) || double.IsInfinity(doubleValue)
+                        || double.IsNegativeInfinity(doubleValue) || double.IsPositiveInfinity(doubleValue))
                         throw new FormatException("Nan or inf is not invalid");
 
-                    return @double;
+                    return doubleValue;
                 case VariableDataType.Date:
-                    if (value is DateTime)
+                    if (value is DateTime date)
                     {
-                        var result = (DateTime)value;
-                        return new DateTime(result.Year, result.Month, result.Day);
+                        return new DateTime(date.Year, date.Month, date.Day);
                     }
                     return DateTime.Parse(valueString);
                 case VariableDataType.Time:
                     if (value is DateTime)
                     {
-                        var result = (DateTime)value;
-                        return result;
+                        return value;
                     }
                     return DateTime.Parse(valueString);
                 case VariableDataType.DateTime:
                     if (value is DateTime)
                     {
-                        var result = (DateTime)value;
-                        return result;
+                        return value;
                     }
                     return DateTime.Parse(valueString);
                 case VariableDataType.String:
@@ -535,13 +521,13 @@ namespace TALDAREN.Framework.Variable
                     if (float.IsInfinity(floatValue)) return float.MaxValue;
                     return floatValue;
                 case VariableDataType.Double:
-                    var value1 = double.Parse(value, NumberStyles.Float);
-                    if (double.IsNegativeInfinity(value1))
+                    var doubleValue = double.Parse(value, NumberStyles.Float);
+                    if (double.IsNegativeInfinity(doubleValue))
                     {
                         return double.MinValue;
                     }
-                    if (double.IsInfinity(value1)) return double.MaxValue;
-                    return value1;
+                    if (double.IsInfinity(doubleValue)) return double.MaxValue;
+                    return doubleValue;
                 case VariableDataType.Date:
                     try
                     {
@@ -628,15 +614,15 @@ namespace TALDAREN.Framework.Variable
                 case VariableDataType.Int64:
                     return ((long)decimal.Parse(valueObject.ToString())).ToString();
                 case VariableDataType.Float:
-                    return ((float)float.Parse(valueObject.ToString())).ToString();
+                    return float.Parse(valueObject.ToString()).ToString();
                 case VariableDataType.Double:
-                    return ((double)double.Parse(valueObject.ToString())).ToString();
+                    return double.Parse(valueObject.ToString()).ToString();
                 case VariableDataType.Date:
                     {
-                        string? str1 = valueObject as string;
-                        if (str1 != null)
+                        string? dateString = valueObject as string;
+                        if (dateString != null)
                         {
-                            valueObject = DateTime.Parse(str1);
+                            valueObject = DateTime.Parse(dateString);
                         }
                         DateTime time = (DateTime)valueObject;
                         target = time.ToString("yyyyMMdd");
@@ -644,10 +630,10 @@ namespace TALDAREN.Framework.Variable
                     }
                 case VariableDataType.Time:
                     {
-                        string? str2 = valueObject as string;
-                        if (str2 != null)
+                        string? dateString = valueObject as string;
+                        if (dateString != null)
                         {
-                            valueObject = DateTime.Parse(str2);
+                            valueObject = DateTime.Parse(dateString);
                         }
                         DateTime time = (DateTime)valueObject;
                         target = time.ToString("HHmmss");
@@ -655,10 +641,10 @@ namespace TALDAREN.Framework.Variable
                     }
                 case VariableDataType.DateTime:
                     {
-                        string? str3 = valueObject as string;
-                        if (str3 != null)
+                        string? dateString = valueObject as string;
+                        if (dateString != null)
                         {
-                            valueObject = DateTime.Parse(str3);
+                            valueObject = DateTime.Parse(dateString);
                         }
                         DateTime time = (DateTime)valueObject;
                         target = time.ToUniversalTime().ToString("yyyyMMddTHHmmssZ");

@@ -25,7 +25,7 @@ namespace TALDAREN.Framework.Variable
                 case VariableDataType.UInt16:
                     return (UInt16)0;
                 case VariableDataType.Int32:
-                    return (int)0;
+                    return 0;
                 case VariableDataType.UInt32:
                     return (UInt32)0;
                 case VariableDataType.Int64:
