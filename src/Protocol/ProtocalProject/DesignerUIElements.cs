@@ -76,18 +76,18 @@ namespace TALDAREN.Framework.Variable.Protocol
                         error = $"抱歉，{item.name}不可为空，请输入！";
                         return false;
                     }
-                    var flog = int.TryParse(item.valueRule.defaultValue, out var intValue);
-                    if (item.valueRule.minValue != null && item.valueRule.maxValue != null && (!flog || intValue > item.valueRule.maxValue || intValue < item.valueRule.minValue))
+                    var isInteger = int.TryParse(item.valueRule.defaultValue, out var intValue);
+                    if (item.valueRule.minValue != null && item.valueRule.maxValue != null && (!isInteger || intValue > item.valueRule.maxValue || intValue < item.valueRule.minValue))
                     {
                         error = $"抱歉，{item.name}格式不正确，只能输入{item.valueRule.minValue}至{item.valueRule.maxValue}之间的整数！";
                         return false;
                     }
-                    if (item.valueRule.minValue != null && (!flog || intValue < item.valueRule.minValue))
+                    if (item.valueRule.minValue != null && (!isInteger || intValue < item.valueRule.minValue))
                     {
                         error = $"抱歉，{item.name}格式不正确，只能输入大于等于{item.valueRule.minValue}的整数！";
                         return false;
                     }
-                    if (item.valueRule.maxValue != null && (!flog || intValue > item.valueRule.maxValue))
+                    if (item.valueRule.maxValue != null && (!isInteger || intValue > item.valueRule.maxValue))
                     {
                         error = $"抱歉，{item.name}格式不正确，只能输入小于等于{item.valueRule.maxValue}的整数！";
                         return false;

@@ -15,15 +15,15 @@ namespace TALDAREN.Framework.Variable.Protocol
         private ProtocalAddressConfigContext _protocalAddressConfigContext = new ProtocalAddressConfigContext();
         public IEnumerable<string> GenerateAddresses(string model, string dataType, string address, string strLength, int count, bool reverse = false)
         {
-            int increasePloarity = reverse ? -1 : 1;
+            int increasePolarity = reverse ? -1 : 1;
             List<BatchAddConfig> batchAddConfigs = new List<BatchAddConfig>();
             List<UIElementFilter> filters;
             DesignerUIElements designerUIElements = Generate(model, dataType, address, null, out JObject matchItem, out filters);
-            if (matchItem != null && matchItem.TryGetValue("BatchAddConfig", out JToken batcAddConfigToken))
+            if (matchItem != null && matchItem.TryGetValue(Constants.BatchAddConfig, out JToken batchAddConfigToken))
             {
                 do
                 {
-                    JProperty batchAddConfigProperty = batcAddConfigToken.Children().OfType<JProperty>().FirstOrDefault(e => filters.Any(f => f.Key == e.Name));
+                    JProperty batchAddConfigProperty = batchAddConfigToken.Children().OfType<JProperty>().FirstOrDefault(e => filters.Any(f => f.Key == e.Name));
                     if (batchAddConfigProperty == null)
                     {
                         break;
@@ -33,9 +33,9 @@ namespace TALDAREN.Framework.Variable.Protocol
                     batchAddConfig.step = batchAddConfig.step ?? "1";
                     batchAddConfig.format = batchAddConfig.format ?? "10";
                     batchAddConfigs.Add(batchAddConfig);
-                    batcAddConfigToken = batcAddConfigToken[batchAddConfig.Key];
+                    batchAddConfigToken = batchAddConfigToken[batchAddConfig.Key];
                 }
-                while (batcAddConfigToken != null);
+                while (batchAddConfigToken != null);
             }
             batchAddConfigs.Reverse();
             for (int i = 0; i < count; i++)
@@ -58,7 +58,7 @@ namespace TALDAREN.Framework.Variable.Protocol
                             {
                                 selectValues = selectValues.Where(e => value.Children().Contains((JToken)e.Key)).ToList();
                             }
-                            int newIndex = selectValues.IndexOf(item.selectValue) + increasePloarity;
+                            int newIndex = selectValues.IndexOf(item.selectValue) + increasePolarity;
                             increased = false;
                             if (!reverse && newIndex > selectValues.Count - 1)
                             {
@@ -96,7 +96,7 @@ namespace TALDAREN.Framework.Variable.Protocol
             {
                 foreach (var item in GetFitItem(designer))
                 {
-                    if (item.TryGetValue("displayAddress", out JToken displayAddressToken))
+                    if (item.TryGetValue(Constants.DisplayAddress, out JToken displayAddressToken))
                     {
                         filters.Clear();
                         var displayAddress = displayAddressToken.ToString();
@@ -112,15 +112,15 @@ namespace TALDAREN.Framework.Variable.Protocol
                                 string replaceValue = null;
                                 if (element.IsSelect)
                                 {
-                                    var valuess = keyValue.Value.Children().Select(e => e?.ToString()).ToArray();
-                                    if (!valuess.Any())
+                                    var values = keyValue.Value.Children().Select(e => e?.ToString()).ToArray();
+                                    if (!values.Any())
                                     {
-                                        valuess = element.SelectValues_Real?.Select(e => e.Key).ToArray();
+                                        values = element.SelectValues_Real?.Select(e => e.Key).ToArray();
                                     }
 
-                                    if (valuess != null)
+                                    if (values != null)
                                     {
-                                        replaceValue = string.Join("|", valuess);
+                                        replaceValue = string.Join("|", values);
                                     }
                                 }
                                 else if (element.IsValue)
@@ -146,10 +146,10 @@ namespace TALDAREN.Framework.Variable.Protocol
                         {
                             for (int i = 0; i < filters.Count; i++)
                             {
-                                var key = keys.IndexOf("{" + filters[i].Key + "}");
-                                if (key != -1)
+                                var keyIndex = keys.IndexOf("{" + filters[i].Key + "}");
+                                if (keyIndex != -1)
                                 {
-                                    filters[i].Value = match.Groups[key + 1].Value;
+                                    filters[i].Value = match.Groups[keyIndex + 1].Value;
                                 }
                             }
                             foreach (var filter in filters)
@@ -163,21 +163,21 @@ namespace TALDAREN.Framework.Variable.Protocol
 
                 }
             }
-            var UIElements = Refresh();
-            var selectItem = UIElements.FirstOrDefault(e => e.IsSelect);
+            var uiElements = Refresh();
+            var selectItem = uiElements.FirstOrDefault(e => e.IsSelect);
             if (selectItem != null)
             {
                 selectItem.selectValues = initialUIElements.First(e => e.key == selectItem.key).selectValues;
             }
             if (!string.IsNullOrWhiteSpace(strLength))
             {
-                var len = UIElements.FirstOrDefault(e => e.IsStrLength)?.valueRule;
+                var len = uiElements.FirstOrDefault(e => e.IsStrLength)?.valueRule;
                 if (len != null)
                 {
                     len.defaultValue = strLength;
                 }
             }
-            return UIElements;
+            return uiElements;
         }
         public DesignerUIElements Generate(string model, string dataType, string address, string strLength, DesignerUIElements oldElements = null, IEnumerable<UIElementFilter> filters = null)
         {
@@ -197,7 +197,7 @@ namespace TALDAREN.Framework.Variable.Protocol
                 foreach (var filter in filters)
                 {
                     var ele = elements.FirstOrDefault(e => e.key == filter.Key);
-                    if (ele?.type == "select")
+                    if (ele?.type == Constants.Select)
                     {
                         UpdateFilter(filter.Key, filter.Value);
                     }
@@ -216,7 +216,7 @@ namespace TALDAREN.Framework.Variable.Protocol
             var matchDesigner = new List<JObject>();
             foreach (var item in designer)
             {
-                bool foreach_state = false;
+                bool excluded = false;
                 foreach (var filter in _protocalAddressConfigContext.Filters)
                 {
                     if (item.TryGetValue(filter.Key, out JToken filterItemValue))
@@ -224,12 +224,12 @@ namespace TALDAREN.Framework.Variable.Protocol
                         var filterItemValueList = filterItemValue.ToObject<List<string>>();
                         if (filterItemValue.Type == JTokenType.Array && filterItemValue.Any() && !filterItemValueList.Contains(filter.Value))
                         {
-                            foreach_state = true;
+                            excluded = true;
                             break;
                         }
                     }
                 }
-                if (!foreach_state)
+                if (!excluded)
                 {
                     matchDesigner.Add(item);
                 }
@@ -363,8 +363,8 @@ namespace TALDAREN.Framework.Variable.Protocol
         }
         public ProtocalAddressConfig UpdateFixedFilter(string model, string dataType)
         {
-            UpdateFilter("model", model);
-            UpdateFilter("dataType", dataType);
+            UpdateFilter(Constants.Model, model);
+            UpdateFilter(Constants.DataType, dataType);
             return this;
         }
 
